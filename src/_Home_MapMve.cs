@@ -79,6 +79,22 @@ public class _Home_MapMve : MonoBehaviour
         }
         else
         {
+            Diff_Show();
+        }
+    }
+
+    // 選擇難易度：1 簡易、2 困難、3 噩夢
+    public void Diff_Choose(int x)
+    {
+        PlayerPrefs.SetInt("DifficultLV", x);
+        Diff_Obj.gameObject.SetActive(false);
+        Diff_Show();
+    }
+
+    // 顯示已選的難易度與開始按鈕
+    void Diff_Show()
+    {
+        {
             switch (PlayerPrefs.GetInt("DifficultLV"))
             {
                 case 1:
