@@ -180,6 +180,7 @@ public static class Scenes
             all.Player_Hero[i] = player;
         }
         Fill(all, bt.Option_4.transform);
+        all.Change_Btn[3].interactable = false;
         bt.m_Player = all;
         Fill(bt, bt.Hide.transform);
         for (int i = 0; i < 5; i++)
@@ -191,12 +192,12 @@ public static class Scenes
         var distribution = Obj("MonsterDistribution").AddComponent<isMonsterDistribution>();
         distribution.Normal_Monster = new[]
         {
-            Monster<isSnowWolf>("Monster_001", "雪狼", 1, 16, 150, 9, 4, 18, 5, 60),
-            Monster<isSoul>("Monster_002", "亡魂", 1, 31, 120, 8, 2, 16, 4, 50),
-            Monster<isSnowWolf>("Monster_003", "冰原狼王", 10, 31, 600, 24, 20, 26, 12, 200),
+            Monster<isSnowWolf>("Monster_001", "雪狼", 1, 11, 150, 9, 4, 18, 5, 60),
+            Monster<isSoul>("Monster_002", "亡魂", 11, 21, 320, 14, 8, 20, 6, 120),
+            Monster<isSnowWolf>("Monster_003", "冰原狼王", 21, 31, 700, 24, 20, 26, 12, 200),
         };
         distribution.Monster_017 = Monster<isSoul>("Monster_017", "木頭人", 1, 31, 80, 5, 0, 14, 0, 20);
-        var boss = Monster<isYukihime>("Boss", "舞雪姬", 1, 31, 400, 12, 10, 18, 8, 300);
+        var boss = Monster<isYukihime>("Boss", "舞雪姬", 1, 31, 400, 7, 10, 18, 8, 300);
         boss.isMainBoss = 1;
         boss.isMVP = true;
         for (int lv = 101; lv <= 133; lv++) if (lv != 130) Resources.Register("Boss/" + lv, boss.gameObject);

@@ -24,7 +24,7 @@ public class _10_QuestionBank : MonoBehaviour
         //依照「Ans」產生隨機的變數，正確答案的排入
         if (isAns < 46)
         {
-            // Indexes up to 45 use block 0. Indexes 46 to 71 use block 46. From 72 up they use
+            // Indexes up to 45 use block 0. Indexes 46 to 70 use block 46. From 71 up they use
             // block 71. Distractors are drawn from [TopicMin, TopicMax), with the upper end
             // excluded. A block needs at least four distinct strings, or the distractor loops
             // below never end.
@@ -32,7 +32,7 @@ public class _10_QuestionBank : MonoBehaviour
             TopicMax = Mathf.Min(45, Ans);
             print("範圍0~46");
         }
-        else if (isAns > 45 && isAns < 72)
+        else if (isAns > 45 && isAns < 71)
         {
             // Example: Ans 51 and isAns 50 give a range of 46..50.
             TopicMin = 46;

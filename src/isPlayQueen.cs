@@ -70,9 +70,8 @@ public class isPlayQueen : MonoBehaviour {
 		int Your_Hp = You.HP;
 		Me.Anim.Play("Skill1",0,0);
 		BattelControl.Map_B (true);
-		// The bonus only grows in steps if Player_Turn is an integer, and it must be read before
-		// Over_Trun resets it to 0.
-		float D = 0.3f + (BattelControl.Player_Turn / 750);
+		// The nearer the enemy (the further along its bar, Monster_Turn), the larger the bonus.
+		float D = 0.3f + (BattelControl.Monster_Turn / 750);
 		Skill_Army.gameObject.SetActive (false);
 		MusicControl.SEPlay ("BeeQueen/BQ_HA");
 		yield return new WaitForSeconds(0.3f);
@@ -95,9 +94,9 @@ public class isPlayQueen : MonoBehaviour {
 		int Your_Hp = You.HP;
 		Me.Anim.Play("Skill2",0,0);
 		BattelControl.Map_B (true);
-		// A higher Player_Turn raises both the multiplier and the crit chance; the base crit
-		// threshold is Cri_P + D + 30.
-		float D = 2.5f + (BattelControl.Player_Turn / 250);
+		// A nearer enemy (a higher Monster_Turn) raises both the multiplier and the crit chance; the
+		// base crit threshold is Cri_P + D + 30.
+		float D = 2.5f + (BattelControl.Monster_Turn / 250);
 		bool C =  Random.Range (0, 100) - 30 <= Me.Cri_P + D;
 		Skill_Solemn.gameObject.SetActive (false);
 		Skill_Solemn.gameObject.SetActive (true);
@@ -156,11 +155,11 @@ public class isPlayQueen : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Class id 2 for speed; x scales the next turn speed.
+	/// Class id 4 for speed; x scales the next turn speed.
 	/// </summary>
 	public void Over_Trun(float x){
 		BattelControl.Speed_Effectiveness.text = Mathf.CeilToInt(x * 100).ToString () + "%";
-		Me.Speed = Mathf.CeilToInt (Me.Value_Computer.isPlayerSpeed(2,Me.Agi) * x);
+		Me.Speed = Mathf.CeilToInt (Me.Value_Computer.isPlayerSpeed(4,Me.Agi) * x);
 		BattelControl.Player_Turn =  0;
 		BattelControl.Full_Goal = false;
 		BattelControl.Locking.gameObject.SetActive (false);

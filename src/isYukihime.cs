@@ -43,9 +43,9 @@ public class isYukihime : MonoBehaviour {
             InterimStr = Me.Str * Random.Range(0.9f, 1.2f);
         }
 
-        // The int Random.Range excludes its upper bound, so (1, 2) always returns 1. Only cases 1
-        // to 4 have an action; any other value starts no coroutine, so the turn never ends.
-        switch (Random.Range(1, 2)) {
+        // The int Random.Range excludes its upper bound, so (1, 5) returns 1 to 4, one value per
+        // action below.
+        switch (Random.Range(1, 5)) {
 
             case 1:
                 print("雪姬 - 小雪獸去吧!!");

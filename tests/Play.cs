@@ -68,6 +68,23 @@ static class Play
         Turn(bt);
     }
 
+    /// <summary>Uses up the player's turn by switching to the same hero, and waits for the next.</summary>
+    public static void Pass(_07_BattelControl bt, bool wait = true)
+    {
+        bt.Option_1_Select(3);
+        bt.Option_Change(bt.m_Player.isFight_Hero.Number_Player - 1);
+        if (wait) Turn(bt);
+    }
+
+    public static T Open<T>() where T : Component
+    {
+        var page = Get<T>();
+        page.gameObject.SetActive(true);
+        return page;
+    }
+
+    public static int Pref(string key) => PlayerPrefs.GetInt(key);
+
     /// <summary>Answers the four questions of a skill, right or wrong.</summary>
     public static void Answer(_07_BattelControl bt, Func<int, bool> right)
     {
