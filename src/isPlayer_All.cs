@@ -62,7 +62,8 @@ public class isPlayer_All : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The player's switch uses up the turn: the party's bar starts again from 0.
+	/// The player's switch uses up the turn, closing it as the heroes' Over_Trun does: the party's bar
+	/// starts again from 0 and the distance lock goes.
 	/// </summary>
 	public void Change_Pos(int x)
 	{
@@ -70,6 +71,7 @@ public class isPlayer_All : MonoBehaviour
 		Skill_Character.Ch_img_Change(isFight_Hero.Number_Player);
 		BattelControl.Player_Turn = 0;
 		BattelControl.Full_Goal = false;
+		BattelControl.Locking.gameObject.SetActive(false);
 	}
 
 	/// <summary>

@@ -153,6 +153,9 @@ public class MoreJobTests
     public void The_bag_shows_counts_opens_adventure_bags_and_mana_and_explains()
     {
         Scene01(1, () => Buy(1));
+        int gold = Pref("Gold");
+        Engine.Run(30);
+        Assert.Equal((gold + 1, "" + (gold + 1)), (Pref("Gold"), Get<GameControl>().Gold_Text.text));
         Open<isShop>().isBuy(3);
         var bag = Open<isBag_Page>();
         Assert.Equal("3", bag.Prop[1].transform.GetChild(1).GetComponent<Text>().text);
