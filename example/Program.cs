@@ -58,9 +58,10 @@ public static class Program
     {
         int dot = target.LastIndexOf('.');
         string targetName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
-        object receiver = (object)Engine.Objects.SelectMany(o => o.GetComponents<Component>()).FirstOrDefault(c => c.GetType().Name == targetName)
-            ?? Engine.Objects.FirstOrDefault(o => o.name == targetName)
-            ?? throw new ArgumentException("no component or object " + targetName);
+        var receiver = Engine.Objects.SelectMany(o => o.GetComponents<Component>()).Where(c => c.GetType().Name == targetName)
+            .Concat<object>(Engine.Objects.Where(o => o.name == targetName))
+            .FirstOrDefault(r => r.GetType().GetMethods().Any(m => m.Name == methodName && m.GetParameters().Length == args.Length))
+            ?? throw new ArgumentException("no " + target + " taking " + args.Length + " values");
         var method = receiver.GetType().GetMethods().First(m => m.Name == methodName && m.GetParameters().Length == args.Length);
         var values = method.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
         method.Invoke(receiver, values);

@@ -84,6 +84,18 @@ public class MoreJobTests
         Until(() => bt.Monster_Turn >= 500);
     }
 
+    /// <summary>A normal battle whose first turn is a skill's quiz answered as given.</summary>
+    static _07_BattelControl Quizzed(System.Func<int, bool> right)
+    {
+        var bt = Fight(0);
+        bt.m_Monster.MaxHP = bt.m_Monster.HP = 100000;
+        bt.Option_1_Select(1);
+        bt.Option_2_Select(2);
+        Answer(bt, right);
+        Turn(bt);
+        return bt;
+    }
+
     /// <summary>A last blow; each frame until the continue button shows, watch runs.</summary>
     static void Win(_07_BattelControl bt, System.Action watch = null)
     {
@@ -96,12 +108,7 @@ public class MoreJobTests
     [Fact]
     public void Winning_tallies_saves_the_rolled_loot_and_lights_the_stars()
     {
-        var bt = Fight(0);
-        bt.m_Monster.MaxHP = bt.m_Monster.HP = 100000;
-        bt.Option_1_Select(1);
-        bt.Option_2_Select(2);
-        Answer(bt, q => q != 0);
-        Turn(bt);
+        var bt = Quizzed(q => q != 0);
         var before = Enumerable.Range(2, 16).Select(n => Pref("Prop_" + n)).ToArray();
         var end = bt.Win_Obj.GetComponent<isSettlement>();
         int gold = 0;
@@ -124,12 +131,7 @@ public class MoreJobTests
     [Fact]
     public void Losing_grays_counts_the_answers_and_remembers_the_boss()
     {
-        var bt = Fight(0);
-        bt.m_Monster.MaxHP = bt.m_Monster.HP = 100000;
-        bt.Option_1_Select(1);
-        bt.Option_2_Select(2);
-        Answer(bt, q => q < 2);
-        Turn(bt);
+        var bt = Quizzed(q => q < 2);
         bt.m_Player.HP = 1;
         Pass(bt, false);
         Until(() => bt.Lose_Declaration.activeSelf);
