@@ -23,7 +23,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) => !(a == b);
         public override bool Equals(object other) => ReferenceEquals(this, other);
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-        public override string ToString() => name;
 
         public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
 
@@ -319,7 +318,6 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; } = Engine.FrameTime;
         public static float timeScale = 1;
-        public static float time => (float)Engine.time;
     }
 
     public static class Debug
