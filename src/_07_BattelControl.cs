@@ -391,6 +391,9 @@ public class _07_BattelControl : MonoBehaviour
                 // corresponds to a Monster_Turn of about 179 to 321. Above 40 means the monster is
                 // close to its own turn, and below -40 means it is far from it.
                 float MonsterPosX = SpeedBar_Monster.transform.localPosition.x;
+                // Stops the bars as soon as the options show, before the distance check below: a choice
+                // made at once sets GameOver back to false, as every later action must, or the battle stalls.
+                GameOver = true;//你的回合
                 yield return new WaitForSeconds(0.3f);
                 switch (m_Player.isFight_Hero.Number_Player)
                 {
@@ -424,9 +427,6 @@ public class _07_BattelControl : MonoBehaviour
                         }
                         break;
                 }
-                // Stops the bars while the player chooses. Every later action must set GameOver
-                // back to false, or the battle stalls.
-                GameOver = true;//你的回合
             }
         }
         else

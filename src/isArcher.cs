@@ -204,7 +204,7 @@ public class isArcher : MonoBehaviour {
 	/// class id 3 is passed to the speed formula.
 	/// </summary>
 	public void Over_Trun(float x){
-		BattelControl.Speed_Effectiveness.text = Mathf.CeilToInt(x * 100).ToString () + "%";
+		BattelControl.Speed_Effectiveness.text = Mathf.RoundToInt(x * 100).ToString () + "%";
 		Me.Speed = Mathf.CeilToInt (Me.Value_Computer.isPlayerSpeed(3,Me.Agi) * x);
 		BattelControl.Player_Turn =  0;
 		BattelControl.Full_Goal = false;

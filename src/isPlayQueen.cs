@@ -158,7 +158,7 @@ public class isPlayQueen : MonoBehaviour {
 	/// Class id 4 for speed; x scales the next turn speed.
 	/// </summary>
 	public void Over_Trun(float x){
-		BattelControl.Speed_Effectiveness.text = Mathf.CeilToInt(x * 100).ToString () + "%";
+		BattelControl.Speed_Effectiveness.text = Mathf.RoundToInt(x * 100).ToString () + "%";
 		Me.Speed = Mathf.CeilToInt (Me.Value_Computer.isPlayerSpeed(4,Me.Agi) * x);
 		BattelControl.Player_Turn =  0;
 		BattelControl.Full_Goal = false;

@@ -173,7 +173,7 @@ public class isWarrior : MonoBehaviour {
 	/// Same turn closing as the other classes, with class id 2 for speed.
 	/// </summary>
 	public void Over_Trun(float x){
-		BattelControl.Speed_Effectiveness.text = Mathf.CeilToInt(x * 100).ToString () + "%";
+		BattelControl.Speed_Effectiveness.text = Mathf.RoundToInt(x * 100).ToString () + "%";
 		Me.Speed = Mathf.CeilToInt (Me.Value_Computer.isPlayerSpeed(2,Me.Agi) * x);
 		BattelControl.Player_Turn =  0;
 		BattelControl.Full_Goal = false;

@@ -285,6 +285,8 @@ namespace UnityEngine
     public static class Mathf
     {
         public static int CeilToInt(float f) => (int)Math.Ceiling(f);
+        /// <summary>Halves go to the even number, as in Unity.</summary>
+        public static int RoundToInt(float f) => (int)Math.Round(f);
         public static float Ceil(float f) => (float)Math.Ceiling(f);
         public static int Min(int a, int b) => Math.Min(a, b);
         public static float Min(float a, float b) => Math.Min(a, b);

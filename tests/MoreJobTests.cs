@@ -39,9 +39,11 @@ public class MoreJobTests
     }
 
     [Fact]
-    public void A_red_potion_heals_and_is_used_up()
+    public void A_red_potion_chosen_as_the_options_show_heals_is_used_up_and_the_next_turn_comes()
     {
-        var bt = Fight(2);
+        var bt = Scene01();
+        Get<GameControl>().Fight_Go(2);
+        Until(() => bt.Option_1.activeSelf);
         bt.m_Player.HP = 20;
         bt.Option_1_Select(2);
         Get<isWater>().Drinking(4);
@@ -49,6 +51,7 @@ public class MoreJobTests
         Assert.Equal(9, Pref("Prop_4"));
         Assert.True(bt.m_Player.HP > 20);
         Assert.Contains("恢復<color=#FF0000FF>" + (bt.m_Player.HP - 20) + "</color>", Diary(bt));
+        Turn(bt);
     }
 
     [Fact]
@@ -80,6 +83,7 @@ public class MoreJobTests
         bt = Fight(0, 2);
         bt.Option_1_Select(4);
         Until(() => Diary(bt) == "逃跑失敗了！");
+        Assert.Equal("120%", bt.Speed_Effectiveness.text);
         Assert.True(bt.Player_Turn < 500 && !bt.GameOver);
         Until(() => bt.Monster_Turn >= 500);
     }

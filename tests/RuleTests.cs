@@ -77,6 +77,7 @@ public class RuleTests
                 Until(() => bt.Full_Goal && bt.Player_Turn >= 500);
                 bt.SpeedBar_Monster.transform.localPosition = new Vector3(bar, 7.5f, 0);
                 Turn(bt);
+                Engine.Run(0.3f);
                 Assert.Equal((locked, locked), (bt.Locking.activeSelf, bt.DistanceAdvantage));
             }
         }
@@ -84,6 +85,7 @@ public class RuleTests
         Until(() => bt.Full_Goal && bt.Player_Turn >= 500);
         bt.SpeedBar_Monster.transform.localPosition = new Vector3(100, 7.5f, 0);
         Turn(bt);
+        Engine.Run(0.3f);
         bt.Option_1_Select(1);
         bt.Option_2_Select(2);
         Assert.Equal(25 + 1 + 30 + 2, bt.Topic.Scoreboard.New_Atk);
