@@ -8,15 +8,14 @@ using UnityEngine.Purchasing.Extension;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum PurchaseProcessingResult { Complete, Pending }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-    public enum PurchaseFailureReason { PurchasingUnavailable, PaymentDeclined, UserCancelled, Unknown }
+    public enum ProductType { NonConsumable }
+    public enum PurchaseProcessingResult { Complete }
+    public enum InitializationFailureReason { }
+    public enum PurchaseFailureReason { PaymentDeclined }
 
     public class ProductDefinition
     {
         public string id, storeSpecificId;
-        public ProductType type;
     }
 
     public class Product
@@ -66,7 +65,7 @@ namespace UnityEngine.Purchasing
         public static ConfigurationBuilder Instance(IPurchasingModule module) => new ConfigurationBuilder();
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
-            products.all.Add(new Product { definition = new ProductDefinition { id = id, storeSpecificId = id, type = type } });
+            products.all.Add(new Product { definition = new ProductDefinition { id = id, storeSpecificId = id } });
             return this;
         }
     }
@@ -84,7 +83,7 @@ namespace UnityEngine.Purchasing
     public class StandInStore : IStoreController, IExtensionProvider
     {
         /// <summary>Set by a test alone: the next purchase goes through as if paid.</summary>
-        public static bool ApproveNextPurchase;
+        internal static bool ApproveNextPurchase;
         readonly IStoreListener listener;
         public ProductCollection products { get; }
 

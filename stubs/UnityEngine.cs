@@ -114,7 +114,6 @@ namespace UnityEngine
         public bool activeInHierarchy => activeSelfValue && !destroyed &&
             (transform.parentTransform == null || transform.parentTransform.gameObject.activeInHierarchy);
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;
@@ -170,7 +169,6 @@ namespace UnityEngine
         public Vector3 localEulerAngles;
 
         public Transform parent { get => parentTransform; set => SetParent(value); }
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         public Vector3 position
@@ -222,12 +220,8 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName) =>
             StartCoroutine((IEnumerator)Engine.FindMethod(GetType(), methodName).Invoke(this, null));
 
-        public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
-
-        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.invokes.Add(new Engine.Timer { owner = this, method = methodName, due = Engine.time + time, repeat = repeatRate });
-        public void CancelInvoke() => Engine.invokes.RemoveAll(t => t.owner == this);
 
         public static void print(object message) => Debug.Log(message);
     }
@@ -365,7 +359,6 @@ namespace UnityEngine
     public class SpriteRenderer : Component
     {
         public Color color = Color.white;
-        public Sprite sprite;
     }
 
     public class Animator : Behaviour

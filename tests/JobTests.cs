@@ -32,7 +32,6 @@ public class JobTests
         Assert.Matches("^<color=#F29355FF>.+的</color>木頭人$", bt.MonsterName.text);
         Assert.True(bt.Player_Turn >= 500 && bt.Monster_Turn > 0);
         Assert.Equal(GameControl.MonsterType.Exercise, Get<GameControl>().isMonsterType);
-        Assert.False(Get<GameControl>().OOO_anim.GetBool("IN"));
         Assert.Empty(Engine.Errors);
     }
 

@@ -73,12 +73,17 @@ public class MoreJobTests
     }
 
     [Fact]
-    public void Practice_always_escapes_and_a_failed_flee_hands_the_turn_over()
+    public void Practice_always_escapes_back_to_the_menu_and_a_failed_flee_hands_the_turn_over()
     {
         var bt = Fight(2);
         bt.Option_1_Select(4);
         Until(() => bt.Option_Way.activeSelf);
         Assert.True(bt.m_Monster == null);
+        var menu = Get<GameControl>().OOO_anim;
+        Engine.Run(0.5f);
+        Assert.True(menu.GetBool("IN"));
+        Get<GameControl>().Fight_Go(0);
+        Assert.False(menu.GetBool("IN"));
 
         bt = Fight(0, 2);
         bt.Option_1_Select(4);
