@@ -1,5 +1,6 @@
 // The start: registers the two scenes, starts "Home" and plays it on the stand-in engine, one typed
-// command a line (wait S, click NAME, call TARGET.Method args, screen) until input ends or the game quits.
+// command a line (wait S, click NAME, slide NAME VALUE, screen) until input ends or the game quits. The
+// player acts only through the scene's controls: an active, interactable button or slider.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -33,14 +34,14 @@ public static class Program
             case "click":
                 Click(string.Join(" ", words.Skip(1)));
                 break;
-            case "call":
-                Call(words[1], words.Skip(2).ToArray());
+            case "slide":
+                Slide(words[1], float.Parse(words[2], CultureInfo.InvariantCulture));
                 break;
             case "screen":
                 foreach (var line in Screen()) Console.WriteLine(line);
                 break;
             default:
-                Console.WriteLine("! commands: wait S | click NAME | call TARGET.Method args | screen");
+                Console.WriteLine("! commands: wait S | click NAME | slide NAME VALUE | screen");
                 break;
         }
     }
@@ -53,22 +54,25 @@ public static class Program
         else button.onClick.Invoke();
     }
 
-    /// <summary>What a scene's button binding does: TARGET names a component type or an object.</summary>
-    public static void Call(string target, string[] args)
+    /// <summary>Moves the Slider on the active object of that name, if it is interactable, and raises its change.</summary>
+    public static void Slide(string name, float value)
     {
-        int dot = target.LastIndexOf('.');
-        string targetName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
-        var receiver = Engine.Objects.SelectMany(o => o.GetComponents<Component>()).Where(c => c.GetType().Name == targetName)
-            .Concat<object>(Engine.Objects.Where(o => o.name == targetName))
-            .FirstOrDefault(r => r.GetType().GetMethods().Any(m => m.Name == methodName && m.GetParameters().Length == args.Length))
-            ?? throw new ArgumentException("no " + target + " taking " + args.Length + " values");
-        var method = receiver.GetType().GetMethods().First(m => m.Name == methodName && m.GetParameters().Length == args.Length);
-        var values = method.GetParameters().Select((p, i) => Convert.ChangeType(args[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
-        method.Invoke(receiver, values);
+        var slider = GameObject.Find(name)?.GetComponent<Slider>();
+        if (slider == null || !slider.interactable) Console.WriteLine("! no interactable slider " + name);
+        else
+        {
+            slider.value = value;
+            slider.onValueChanged.Invoke();
+        }
     }
 
-    /// <summary>The active texts and the buttons that can be clicked, as the screen shows them.</summary>
+    /// <summary>
+    /// The active texts, the buttons and sliders that can be used, and the sounds playing with their
+    /// clips and volumes, as the screen and the speakers give them.
+    /// </summary>
     public static string[] Screen() => Engine.Objects.Where(o => o.activeInHierarchy).SelectMany(o =>
         (o.GetComponent<Text>() is Text t && t.text != "" ? new[] { o.name + ": " + t.text.Replace("\n", " ") } : new string[0])
-        .Concat(o.GetComponent<Button>() is Button b && b.interactable ? new[] { "[" + o.name + "]" } : new string[0])).ToArray();
+        .Concat(o.GetComponent<Button>() is Button b && b.interactable ? new[] { "[" + o.name + "]" } : new string[0])
+        .Concat(o.GetComponent<Slider>() is Slider s && s.interactable ? new[] { "[" + o.name + " " + s.value.ToString(CultureInfo.InvariantCulture) + "]" } : new string[0])
+        .Concat(o.GetComponent<AudioSource>() is AudioSource a && a.isPlaying && a.clip != null ? new[] { o.name + " ♪ " + a.clip.name + ", volume " + a.volume.ToString(CultureInfo.InvariantCulture) } : new string[0])).ToArray();
 }

@@ -1,8 +1,10 @@
 // Unity's part for the game's two scenes: each builder makes the objects, adds the game's real
-// components and sets their public fields as the scene files would. No game rule lives here.
+// components, sets their public fields and binds each control to its handler as the scene files would.
+// No game rule lives here.
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -59,6 +61,15 @@ public static class Scenes
         return label;
     }
 
+    /// <summary>A click on the object runs its handler, as a scene's button binding does; the label is what a player reads on it.</summary>
+    static void Bind(GameObject go, UnityAction click, string label = null)
+    {
+        if (label != null) go.AddComponent<Text>().text = label;
+        (go.GetComponent<Button>() ?? go.AddComponent<Button>()).onClick.AddListener(click);
+    }
+
+    static void Bind(string name, Transform parent, UnityAction click, string label = null) => Bind(Obj(name, parent), click, label);
+
     static _04_MusicControl Music(GameObject go) => Add<_04_MusicControl>(go);
 
     static void Home()
@@ -69,7 +80,9 @@ public static class Scenes
         home.Start_Btn.AddComponent<Button>().onClick.AddListener(home.Home_Loading);
         Label("Start_Btn.Text", home.Start_Btn.transform, "開始遊戲");
         home.Diff_Obj = Obj("Diff_Obj", home.transform, false);
-        Label("Diff_Obj.Text", home.Diff_Obj.transform, "選擇難易度：1 簡易模式、2 困難模式、3 噩夢模式");
+        Label("Diff_Obj.Text", home.Diff_Obj.transform, "選擇難易度");
+        string[] modes = { "簡易模式", "困難模式", "噩夢模式" };
+        for (int i = 1; i <= 3; i++) { int x = i; Bind("Diff" + x, home.Diff_Obj.transform, () => home.Diff_Choose(x), modes[x - 1]); }
         Fill(home, home.transform);
     }
 
@@ -78,7 +91,7 @@ public static class Scenes
         var control = Obj("GameControl");
         var game = control.AddComponent<GameControl>();
         var music = Music(control);
-        control.AddComponent<_99_Language>();
+        var language = control.AddComponent<_99_Language>();
         Add<_13_ManaTime>(control);
         Add<_05_MapControl>(control);
         game.Interpretation_Black = Obj("Interpretation_Black", null, false);
@@ -99,18 +112,23 @@ public static class Scenes
         bt.MonsterParent = Obj("MonsterParent");
         bt.Hide = Obj("Hide", null, false);
         bt.Option_Way = Obj("Option_Way");
-        Label("Option_Way.Text", bt.Option_Way.transform, "GameControl.Fight_Go：0 普通、1 Boss、2 練習");
+        string[] fights = { "普通怪物", "Boss", "練習" };
+        for (int i = 0; i < 3; i++) { int x = i; Bind("Fight" + x, bt.Option_Way.transform, () => game.Fight_Go(x), fights[x]); }
+        Bind("Exit", bt.Option_Way.transform, bt.Exit, "離開遊戲");
         bt.SpeedBar_Player = Obj("SpeedBar_Player", bt.Hide.transform);
         bt.SpeedBar_Player.AddComponent<Image>();
         bt.Option_1 = Obj("Option_1", bt.Hide.transform, false);
-        Label("Option_1.Text", bt.Option_1.transform, "Option_1_Select：1 技能、2 道具、3 換人、4 逃跑");
+        string[] options = { "Skill", "技能", "Drink", "道具", "Change", "換人", "Run", "逃跑" };
+        for (int i = 1; i <= 4; i++) { int x = i; Bind("Option_1." + options[2 * x - 2], bt.Option_1.transform, () => bt.Option_1_Select(x), options[2 * x - 1]); }
         bt.Option_4 = Obj("Option_4", bt.Hide.transform, false);
-        Label("Option_4.Text", bt.Option_4.transform, "Option_Change：0 亞莉亞、1 萊諾、2 夏佐、3 女王蜂");
         bt.Wait_Text = Obj("Wait_Text", bt.Hide.transform, false);
         Label("Wait_Text.Text", bt.Wait_Text.transform, "等待中...");
         bt.Lose_Declaration = Make<isLose>("Lose_Declaration", null, false).gameObject;
         bt.Lose_Correct = Label("Lose_Correct", bt.Lose_Declaration.transform, "");
+        Bind("Lose_Declaration.Leave", bt.Lose_Declaration.transform, () => bt.Exit_Battel(false), "離開");
         bt.m_BattelNote = Make<isBattelNote>("BattelNote");
+        Bind("BattelNote.Close", bt.m_BattelNote.transform, () => bt.m_BattelNote.Open_Close(false), "關閉");
+        Bind("BattelNote.Open", bt.Hide.transform, () => bt.m_BattelNote.Open_Close(true), "戰鬥紀錄");
 
         var topic = Obj("Topic", null, false);
         topic.AddComponent<Animator>();
@@ -127,6 +145,7 @@ public static class Scenes
             bt.Topic.isTest_Option[i] = Add<_09_AnsEnter>(answer);
         }
         Fill(bt.Topic, topic.transform);
+        Bind("Topic.RePlay", topic.transform, bank.m_RePlay, "重播");
 
         var win = Obj("Win_Obj", null, false);
         var settlement = win.AddComponent<isSettlement>();
@@ -142,20 +161,29 @@ public static class Scenes
         count.ForS = 10;
         count.TimeS = 2;
         Fill(settlement, win.transform);
-        Label("Re_Obj.Text", settlement.Re_Obj.transform, "繼續：_07_BattelControl.Exit_Battel true");
+        Bind(settlement.Re_Obj, () => bt.Exit_Battel(true), "繼續");
+        Bind("Watch_AD", settlement.AD_Obj.transform, settlement.WatchAD, "看廣告領雙倍");
+        Bind("LvUp_Obj.Close", settlement.LvUp_Obj.transform, settlement.LvUp_Obj.Closethis, "關閉");
         bt.Win_Obj = win;
 
         var skills = Obj("Option_2", bt.Hide.transform, false);
         var selection = skills.AddComponent<isSkill_Selection>();
         selection.BattelControl = bt;
-        for (int i = 0; i < 4; i++) selection.Skill_Option[i] = Make<_12_SkillSilence>("Skill_Option" + (i + 1), skills.transform);
+        string[][] skillNames = { language.Skill_1_Name, language.Skill_2_Name, language.Skill_3_Name };
+        for (int i = 0; i < 4; i++)
+        {
+            var option = selection.Skill_Option[i] = Make<_12_SkillSilence>("Skill_Option" + (i + 1), skills.transform);
+            Bind(option.name + ".Attack", option.transform, () => bt.Option_2_Select(0), "普通攻擊");
+            for (int j = 0; j < 3; j++) { int x = j; Bind(option.Skill_Btn[x].gameObject, () => bt.Option_2_Select(x + 1), skillNames[x][i * 6]); }
+        }
         bt.Option_2 = skills;
 
         var drinks = Obj("Option_3", bt.Hide.transform, false);
         for (int i = 0; i < 8; i++)
         {
             var drink = Obj("Water" + (i + 4), drinks.transform);
-            drink.AddComponent<Button>();
+            int x = i + 4;
+            Bind(drink, () => drinks.GetComponent<isWater>().Drinking(x));
             Obj("Water" + (i + 4) + ".Text", drink.transform).AddComponent<Text>();
         }
         Add<isWater>(drinks).BattelControl = bt;
@@ -180,7 +208,9 @@ public static class Scenes
             all.Player_Hero[i] = player;
         }
         Fill(all, bt.Option_4.transform);
+        for (int i = 0; i < 4; i++) { int x = i; Bind(all.Change_Btn[x].gameObject, () => bt.Option_Change(x), names[x]); }
         all.Change_Btn[3].interactable = false;
+        foreach (var menu in new[] { bt.Option_2, bt.Option_3, bt.Option_4 }) Bind(menu.name + ".Back", menu.transform, bt.Re_Option, "返回");
         bt.m_Player = all;
         Fill(bt, bt.Hide.transform);
         for (int i = 0; i < 5; i++)
@@ -241,8 +271,12 @@ public static class Scenes
             Obj("Bag_Prop" + (i + 1) + ".Icon", prop.transform).AddComponent<Image>();
             Obj("Bag_Prop" + (i + 1) + ".Count", prop.transform).AddComponent<Text>();
             bagPage.Prop[i] = prop.AddComponent<isBag_Prop>();
+            int x = i + 1;
+            Bind(prop, () => bagPage.Display_Value(x));
         }
         Fill(bagPage, bag.transform);
+        Bind(bagPage.Bag_Open, bagPage.Open_Bag, "使用");
+        Bind("BagOpen.Close", bagPage.m_BagOpen_Post.transform, () => bagPage.m_BagOpen_Post.gameObject.SetActive(false), "關閉");
 
         var shop = Obj("Shop", null, false).AddComponent<isShop>();
         // Slots 0..5 are sold for gold, 6..9 for an empty bottle and materials.
@@ -269,6 +303,8 @@ public static class Scenes
             shop.Commodity[i] = item;
         }
         Fill(shop, shop.transform);
+        string[] packs = { "移除廣告", "支持禮包", "贊助禮包", "乾爹/乾媽禮包" };
+        for (int i = 0; i < 4; i++) { int x = i; Bind("Shop.Pack" + x, shop.transform, () => shop.isDescription(x), packs[x]); }
 
         var book = Obj("Japan_Page", null, false);
         book.AddComponent<GoJyuOn>();
@@ -279,10 +315,16 @@ public static class Scenes
         {
             var card = Obj("Word" + i, book.transform);
             foreach (var part in new[] { "Hiragana", "Katakana", "Roma" }) Obj("Word" + i + "." + part, card.transform).AddComponent<Text>();
-            Obj("Word" + i + ".Evolution_Btn", card.transform).AddComponent<Button>();
+            int x = i;
+            Bind("Word" + x + ".Evolution_Btn", card.transform, () => japan.isEvolution(x));
+            Bind(card, () => japan.PlayVoice(x));
             japan.Word[i] = card.AddComponent<isJapan_Word>();
         }
         Fill(japan, book.transform);
+        Bind(japan.N_Btn.gameObject, () => japan.Page_Change(true), "下一冊");
+        Bind(japan.P_Btn.gameObject, () => japan.Page_Change(false), "上一冊");
+        for (int i = 0; i < japan.Number_50.Length; i++) { int x = i; Bind("Japan_Page.Row" + x, book.transform, () => japan.ReWord(x), book.GetComponent<GoJyuOn>().Hiragana[japan.Number_50[x][0]]); }
+        Bind("Evolution.Close", japan.Evolution.transform, japan.Evolution.Close_Evolution, "關閉");
 
         var talents = Obj("Success_Page", null, false);
         string[][] inner = { new[] { "逃跑 Lv", "成功率 ", "%" }, new[] { "普攻 Lv", "附加機率 ", "%" }, new[] { "藥水 Lv", "回復 +", "%" }, new[] { "技能 Lv", "傷害 +", "%" },
@@ -293,6 +335,8 @@ public static class Scenes
             Obj("Talent" + (i + 1) + ".Icon", talent.transform).AddComponent<Button>();
             Obj("Talent" + (i + 1) + ".Text", talent.transform).AddComponent<Text>();
             var upgrade = Obj("Talent" + (i + 1) + ".Upgrade_Btn", talent.transform).AddComponent<Button>();
+            int x = i + 1;
+            Bind(upgrade.gameObject, () => talents.GetComponent<isSuccess_Page>().isUpgrade(x));
             var achievement = talent.AddComponent<isSuccess_Achievement>();
             achievement.Upgrade_Btn = upgrade;
             achievement.Add = i == 0 ? 9 : i == 1 ? 7 : i == 2 ? 4 : i == 7 ? 2 : 1;
@@ -304,12 +348,33 @@ public static class Scenes
         var value = Obj("Value_Page", null, false);
         value.AddComponent<Animator>();
         value.AddComponent<isValue_Computer>();
-        Add<isValue_Page>(value).GameControl = game;
+        var valuePage = Add<isValue_Page>(value);
+        valuePage.GameControl = game;
+        for (int i = 0; i < 4; i++) { int x = i; Bind(valuePage.AddBtn[x].gameObject, () => valuePage.UpgradeAbility(x + 1)); }
+        Bind("Value_Page.Next", value.transform, () => valuePage.Exchange(1), "下一位");
+        Bind("Value_Page.Prev", value.transform, () => valuePage.Exchange(-1), "上一位");
+        Bind(valuePage.Skill_Name[0].gameObject, valuePage.IntroductionHero);
+        for (int i = 0; i < 4; i++) { int x = i; Bind(valuePage.Skill_Name[x + 1].gameObject, () => valuePage.Display_Value(x)); }
 
-        Make<isStar>("Star_Page", null, false);
-        Make<System_Music>("System_Music", null, false);
+        var star = Make<isStar>("Star_Page", null, false);
+        var sound = Make<System_Music>("System_Music", null, false);
+        sound.Voice_Slider.onValueChanged.AddListener(sound.Voice_Change);
+        sound.Music_Slider.onValueChanged.AddListener(sound.Music_Change);
+        sound.SE_Slider.onValueChanged.AddListener(sound.SE_Change);
         var iap = Make<Purchaser>("IAP");
         iap.Thanks_Obj = Make<_100_GameIAP>("Thanks_Obj", null, false);
+        Bind("Thanks_Obj.Close", iap.Thanks_Obj.transform, iap.Thanks_Obj.ClosePage, "關閉");
+        for (int i = 0; i < 4; i++) { int x = i; Bind("Shop.Buy_Pack" + x, shop.transform, () => iap.BuyNonConsumable(x), "購買"); }
+        Bind("Shop.Restore", shop.transform, iap.RestorePurchases, "恢復購買");
         Make<RotateFlareHolder>("Flare");
+
+        // The map opens each page, and each page and window closes with its own button.
+        var pages = new (GameObject, string)[] { (bag, "背包"), (shop.gameObject, "商店"), (book, "五十音"), (talents, "天賦"), (value, "角色"), (star.gameObject, "星星"), (sound.gameObject, "音效") };
+        foreach (var (page, label) in pages)
+        {
+            Bind("Map." + page.name, game.BT.Option_Way.transform, () => page.SetActive(true), label);
+            Bind(page.name + ".Close", page.transform, () => page.SetActive(false), "關閉");
+        }
+        Bind("Interpretation_Black.Close", game.Interpretation_Black.transform, () => game.Interpretation_Black.SetActive(false), "關閉");
     }
 }

@@ -52,6 +52,7 @@ namespace UnityEngine.UI
     public class Slider : Selectable
     {
         public float value;
+        public UnityEvent onValueChanged = new UnityEvent();
     }
 }
 

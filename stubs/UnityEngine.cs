@@ -374,12 +374,12 @@ namespace UnityEngine
     {
         public float volume = 1;
         public AudioClip clip;
+        /// <summary>A clip never ends here: it plays until Stop.</summary>
         public bool isPlaying;
-        /// <summary>What this source last played, one-shots included.</summary>
-        public AudioClip played;
-        public void Play() { isPlaying = true; played = clip; }
+        public void Play() => isPlaying = true;
         public void PlayDelayed(float delay) => Play();
         public void Stop() => isPlaying = false;
-        public void PlayOneShot(AudioClip oneShot) => played = oneShot;
+        /// <summary>A short sound over the clip: nothing stays playing.</summary>
+        public void PlayOneShot(AudioClip oneShot) { }
     }
 }

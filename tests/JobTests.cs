@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -103,5 +104,29 @@ public class JobTests
         Until(() => Diary(bt).Contains("狂怒之焰"));
         Assert.Contains(bt.Speed_Effectiveness.text, new[] { "80%", "95%", "110%", "125%" });
         Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
+    public void The_start_plays_by_the_scene_controls_and_refuses_what_a_player_cannot_use()
+    {
+        var bt = Scene01();
+        string Type(params string[] lines)
+        {
+            var log = new StringWriter();
+            var console = System.Console.Out;
+            System.Console.SetOut(log);
+            foreach (var line in lines) Program.Command(line.Split(' '));
+            System.Console.SetOut(console);
+            return log.ToString();
+        }
+        Assert.Contains("GameControl.voiceCoin2 ♪ GoJyuOn/7, volume 1", Type("click Map.Japan_Page", "click Japan_Page.Row1", "click Word1", "screen", "click Japan_Page.Close"));
+        Type("click Map.System_Music", "slide System_Music.Music_Slider 0.4", "click System_Music.Close");
+        Assert.Equal(0.2f, Get<_04_MusicControl>().voiceCoin[0].volume, 3);
+        Type("click Fight0");
+        Turn(bt);
+        string refused = Type("click Map.Bag", "click Option_1.Change", "click Player_ALL.Change_Btn3", "click Option_4.Back", "click Option_1.Drink", "click Water4");
+        Assert.Equal(new[] { "! no interactable button Map.Bag", "! no interactable button Player_ALL.Change_Btn3" }, refused.Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Where(l => l.StartsWith("!")));
+        Until(() => Diary(bt).Contains("紅色藥水"));
+        Assert.Equal(9, Pref("Prop_4"));
     }
 }
