@@ -112,8 +112,8 @@ public static class Scenes
         bt.MonsterParent = Obj("MonsterParent");
         bt.Hide = Obj("Hide", null, false);
         bt.Option_Way = Obj("Option_Way");
-        string[] fights = { "普通怪物", "Boss", "練習" };
-        for (int i = 0; i < 3; i++) { int x = i; Bind("Fight" + x, bt.Option_Way.transform, () => game.Fight_Go(x), fights[x]); }
+        Bind("Fight0", bt.Option_Way.transform, () => game.Fight_Go(0), "普通怪物");
+        Bind("Fight2", bt.Option_Way.transform, () => game.Fight_Go(2), "練習");
         Bind("Exit", bt.Option_Way.transform, bt.Exit, "離開遊戲");
         bt.SpeedBar_Player = Obj("SpeedBar_Player", bt.Hide.transform);
         bt.SpeedBar_Player.AddComponent<Image>();
@@ -126,7 +126,7 @@ public static class Scenes
         bt.Lose_Declaration = Make<isLose>("Lose_Declaration", null, false).gameObject;
         bt.Lose_Correct = Label("Lose_Correct", bt.Lose_Declaration.transform, "");
         Bind("Lose_Declaration.Leave", bt.Lose_Declaration.transform, () => bt.Exit_Battel(false), "離開");
-        bt.m_BattelNote = Make<isBattelNote>("BattelNote");
+        bt.m_BattelNote = Make<isBattelNote>("BattelNote", bt.Hide.transform);
         Bind("BattelNote.Close", bt.m_BattelNote.transform, () => bt.m_BattelNote.Open_Close(false), "關閉");
         Bind("BattelNote.Open", bt.Hide.transform, () => bt.m_BattelNote.Open_Close(true), "戰鬥紀錄");
 
@@ -357,6 +357,9 @@ public static class Scenes
         for (int i = 0; i < 4; i++) { int x = i; Bind(valuePage.Skill_Name[x + 1].gameObject, () => valuePage.Display_Value(x)); }
 
         var star = Make<isStar>("Star_Page", null, false);
+        star.BossHP_Img.transform.SetParent(star.BossHP_Cavnas.transform);
+        star.BossHP_Lave.transform.SetParent(star.BossHP_Cavnas.transform);
+        Bind(star.BossBtn_SE, () => { star.gameObject.SetActive(false); game.Fight_Go(1); }, "Boss");
         var sound = Make<System_Music>("System_Music", null, false);
         sound.Voice_Slider.onValueChanged.AddListener(sound.Voice_Change);
         sound.Music_Slider.onValueChanged.AddListener(sound.Music_Change);

@@ -51,7 +51,9 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public float value;
+        float current;
+        /// <summary>Kept within 0..1: a value past a bound stops at it.</summary>
+        public float value { get => current; set => current = Mathf.Clamp01(value); }
         public UnityEvent onValueChanged = new UnityEvent();
     }
 }

@@ -122,11 +122,16 @@ public class JobTests
         Assert.Contains("GameControl.voiceCoin2 ♪ GoJyuOn/7, volume 1", Type("click Map.Japan_Page", "click Japan_Page.Row1", "click Word1", "screen", "click Japan_Page.Close"));
         Type("click Map.System_Music", "slide System_Music.Music_Slider 0.4", "click System_Music.Close");
         Assert.Equal(0.2f, Get<_04_MusicControl>().voiceCoin[0].volume, 3);
+        Assert.Equal(new[] { "! no interactable button Fight1", "! no interactable button Star_Page.BossBtn_SE" }, Type("click Fight1", "click Map.Star_Page",
+            "click Star_Page.BossBtn_SE", "click Star_Page.Close").Split('\n').Where(l => l.StartsWith("!")));
         Type("click Fight0");
         Turn(bt);
         string refused = Type("click Map.Bag", "click Option_1.Change", "click Player_ALL.Change_Btn3", "click Option_4.Back", "click Option_1.Drink", "click Water4");
         Assert.Equal(new[] { "! no interactable button Map.Bag", "! no interactable button Player_ALL.Change_Btn3" }, refused.Split('\n', System.StringSplitOptions.RemoveEmptyEntries).Where(l => l.StartsWith("!")));
         Until(() => Diary(bt).Contains("紅色藥水"));
         Assert.Equal(9, Pref("Prop_4"));
+        bt = Scene01(1, () => PlayerPrefs.SetInt("Star", 3));
+        Assert.DoesNotContain("! no", Type("click Map.Star_Page", "click Star_Page.BossBtn_SE"));
+        Until(() => bt.MonsterName.text.EndsWith("舞雪姬"));
     }
 }
