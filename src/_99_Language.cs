@@ -58,21 +58,21 @@ public class _99_Language : MonoBehaviour
         "火球術", "火球术", "Fireball", "火球", "??", "??",
         "狂暴之心", "狂暴之心", "Violent", "怒り", "??", "??",
         "野性奔馳","野性奔驰", "Wild Mercedes", "ワイルド・メルセデス", "??", "??",
-        "蜂后禁衛軍","野性奔驰", "Wild Mercedes", "ワイルド・メルセデス", "??", "??"
+        "蜂后禁衛軍","蜂后禁卫军", "RoyalGuard", "近衛兵", "??", "??"
         };
     [HideInInspector]
     public string[] Skill_2_Name = {
         "雷擊術", "雷击术", "LightningStrike", "落雷", "??", "??",
         "狂擊之劍","狂击之剑", "MadHit", "マッドヒット", "??", "??",
         "猛毒箭矢","猛毒箭矢", "ViolentArrow", "暴力的な矢", "??", "??",
-        "莊嚴懲擊","野性奔驰", "Wild Mercedes", "ワイルド・メルセデス", "??", "??"
+        "莊嚴懲擊","庄严惩击", "SolemnStrike", "荘厳な一撃", "??", "??"
         };
     [HideInInspector]
     public string[] Skill_3_Name = {
         "冰暴術", "冰暴术", "IceStorm", "氷嵐", "??", "??",
         "狂怒之焰","狂怒之焰", "Furious", "激怒", "??", "??",
         "銳利箭雨","锐利箭雨", "ArrowRain", "矢の雨", "??", "??",
-        "蜂王蜜","野性奔驰", "Wild Mercedes", "ワイルド・メルセデス", "??", "??"
+        "蜂王蜜","蜂王蜜", "RoyalHoney", "女王の蜜", "??", "??"
         };
 
     /// <summary>

@@ -148,6 +148,12 @@ public class isBag_Page : MonoBehaviour
                 Prop[x].Display_Quantity(PlayerPrefs.GetInt("Prop_" + (x + 1)));
             }
         }
+        // The last one used: the use button hides and the choice is cleared.
+        if (PlayerPrefs.GetInt("Prop_" + OpenNumber) <= 0)
+        {
+            OpenNumber = 0;
+            Bag_Open.gameObject.SetActive(false);
+        }
         // Other screens showing gold are updated too.
         this.GameControl.Refresh_Gold();
     }

@@ -27,9 +27,8 @@ public class test2 : MonoBehaviour
         float TimeandTime = 0f;
         for (int x = 0; x < ForS; x++)
         {
-            // Progress grows by TimeS * frame time per step, so the count-up speed depends on
-            // frame rate.
-            TimeandTime += TimeS * Time.deltaTime;
+            // Progress grows by TimeS * the 0.05 s wait per step, whatever the frame rate.
+            TimeandTime += TimeS * 0.05f;
             yield return new WaitForSeconds(0.05f);
             TT.text = "" + Mathf.CeilToInt(Mathf.Lerp(0f, (float)OverS, TimeandTime));
         }

@@ -182,7 +182,7 @@ public class MoreJobTests
         Assert.Equal(new[] { 10 }, gained.Skip(11).Where(d => d != 0));
         bag.Display_Value(7);
         bag.Open_Bag();
-        Assert.Equal((200, 0), (Get<_13_ManaTime>().m_Mana, Pref("Prop_7")));
+        Assert.Equal((200, 0, false), (Get<_13_ManaTime>().m_Mana, Pref("Prop_7"), bag.Bag_Open.activeSelf));
     }
 
     [Fact]
