@@ -12,7 +12,7 @@ public class _04_MusicControl : MonoBehaviour
     {
         voiceCoin[0].volume = PlayerPrefs.GetFloat("Music_Value") * 0.5f;
         voiceCoin[1].volume = PlayerPrefs.GetFloat("SE_Value") * 0.7f;
-        voiceCoin[2].volume = PlayerPrefs.GetFloat("Voice_Value") * 1f;
+        voiceCoin[2].volume = PlayerPrefs.GetFloat("Voice_Value");
     }
 
     //0 地圖音樂, 1 戰鬥音樂

@@ -82,7 +82,7 @@ public class _08_Topic : MonoBehaviour
             }
             else
             {
-                isTime -= 1 * Time.deltaTime;
+                isTime -= Time.deltaTime;
                 ReTime();
             }
         }

@@ -106,9 +106,9 @@ public class isArcher : MonoBehaviour {
 		}
 	}
 	IEnumerator A_Speed(){
-		// Luk / 12 is integer division before the cast, so CeilToInt adds nothing; e.g. Luk 30
-		// gives 2, and the bonus caps at 3.
-		int L_add = Mathf.Min(Mathf.CeilToInt((float)(Me.Luk / 12)),3);
+		// Luk / 12 is integer division, so CeilToInt adds nothing; e.g. Luk 30 gives 2, and the
+		// bonus caps at 3.
+		int L_add = Mathf.Min(Mathf.CeilToInt(Me.Luk / 12),3);
 		BattelControl.Map_B (true);
 		ArrowSpeed.gameObject.SetActive (false);
 		yield return new WaitForSeconds(0.1f);
@@ -128,7 +128,7 @@ public class isArcher : MonoBehaviour {
 		float NewAtk =  InterimStr * 2f * isPercentage;
 		int Your_Hp = You.HP;
 		// Integer division again; e.g. Atk 45 gives 4 extra poison turns, capped at 6.
-		int L_add = Mathf.Min(Mathf.CeilToInt((float)(Me.Atk / 10)),6);
+		int L_add = Mathf.Min(Mathf.CeilToInt(Me.Atk / 10),6);
 		// Subtracting x (Percentage * 50) from the roll raises the chance of the poison branch as
 		// the skill rate grows.
 		bool C = Random.Range (0, 100) - x <=  Me.Cri_P;
@@ -168,13 +168,13 @@ public class isArcher : MonoBehaviour {
 	IEnumerator W_Flare(){
 		int Your_Hp = You.HP;
 		// Volleys add 1 to 3 extra; e.g. Agi 20 gives min(1 + 1, 3) = 2, so 5 arrows.
-		int A_Speed = Mathf.Min(1 + Mathf.CeilToInt((float)(Me.Agi / 18)),3);
+		int A_Speed = Mathf.Min(1 + Mathf.CeilToInt(Me.Agi / 18),3);
 		// More volleys shorten the gap: 0.25 s down to 0.15 s.
 		float A_Speed2 = 0.30f - A_Speed * 0.05f;
 		// Bonus grows with the enemy's missing HP, taken before the volley; at half HP it adds
 		// 0.35 to the rate.
-		float Add_Rain = (1f - ((float)(Your_Hp) / (float)(You.MaxHP))) * 0.7f;
-		float NewAtk =  InterimStr * (1.2f) * (isPercentage + Add_Rain);
+		float Add_Rain = (1f - Your_Hp / You.MaxHP) * 0.7f;
+		float NewAtk =  InterimStr * 1.2f * (isPercentage + Add_Rain);
 		BattelControl.Map_B (true);
 		ArrowRain.gameObject.SetActive (false);
 		yield return new WaitForSeconds(0.5f);

@@ -82,7 +82,7 @@ public class isBag_Page : MonoBehaviour
             if (Prop[x] != null)
             {
                 // Items with zero or less are hidden.
-                Prop[x].gameObject.SetActive(PlayerPrefs.GetInt("Prop_" + (x + 1)) > 0 ? true : false);
+                Prop[x].gameObject.SetActive(PlayerPrefs.GetInt("Prop_" + (x + 1)) > 0);
                 Prop[x].Display_Quantity(PlayerPrefs.GetInt("Prop_" + (x + 1)));
             }
         }
@@ -144,7 +144,7 @@ public class isBag_Page : MonoBehaviour
         {
             if (Prop[x] != null)
             {
-                Prop[x].gameObject.SetActive(PlayerPrefs.GetInt("Prop_" + (x + 1)) > 0 ? true : false);
+                Prop[x].gameObject.SetActive(PlayerPrefs.GetInt("Prop_" + (x + 1)) > 0);
                 Prop[x].Display_Quantity(PlayerPrefs.GetInt("Prop_" + (x + 1)));
             }
         }

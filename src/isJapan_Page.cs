@@ -117,7 +117,7 @@ public class isJapan_Page : MonoBehaviour
             {
                 Word[x].gameObject.SetActive(true);
                 // Character-origin button only for indices below 46, the first book's 46 kana.
-                Word[x].Evolution_Btn.gameObject.SetActive(q < 46 ? true : false);
+                Word[x].Evolution_Btn.gameObject.SetActive(q < 46);
                 // Indices 57 and 58 get an extra pronunciation hint after the romaji.
                 if (q == 57)
                 {

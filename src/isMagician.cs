@@ -112,7 +112,7 @@ public class isMagician : MonoBehaviour {
 	IEnumerator Thunder_Atk(){
 		int Your_Hp = You.HP;
 		// Six light hits plus a seventh finishing hit, all at the same value.
-		float NewAtk =  (InterimStr * (0.6f) + Me.Luk) * isPercentage;
+		float NewAtk =  (InterimStr * 0.6f + Me.Luk) * isPercentage;
 		BattelControl.Map_B (true);
 		m_Thunder.gameObject.SetActive (false);
 		yield return new WaitForSeconds(1f);
@@ -144,7 +144,7 @@ public class isMagician : MonoBehaviour {
 
 	IEnumerator Wind_Atk(){
 		int Your_Hp = You.HP;
-		float NewAtk =  (InterimStr * 1f + Me.Agi) * isPercentage;
+		float NewAtk =  (InterimStr + Me.Agi) * isPercentage;
 		BattelControl.Map_B (true);
 		m_Wind.gameObject.SetActive (false);
 		m_Wind.gameObject.SetActive (true);

@@ -65,7 +65,7 @@ public class isSettlement : MonoBehaviour
                 // holds.
                 TimeandTime += 4f * Time.deltaTime;
                 yield return new WaitForSeconds(0.02f);
-                OOO.text = "答對 <color=#5BFF45FF>" + Mathf.CeilToInt(Mathf.Lerp(0f, (float)Scoreboard.Correct_Answer, TimeandTime)) + "</color> 題";
+                OOO.text = "答對 <color=#5BFF45FF>" + Mathf.CeilToInt(Mathf.Lerp(0f, Scoreboard.Correct_Answer, TimeandTime)) + "</color> 題";
             }
             OOO.text = "答對 <color=#5BFF45FF>" + Scoreboard.Correct_Answer + "</color> 題";
         }
@@ -88,7 +88,7 @@ public class isSettlement : MonoBehaviour
             {
                 TimeandTime += 4f * Time.deltaTime;
                 yield return new WaitForSeconds(0.02f);
-                XXX.text = "答錯 <color=#FF4444FF>" + Mathf.CeilToInt(Mathf.Lerp(0f, (float)Scoreboard.Wrong_Answer, TimeandTime)) + "</color> 題";
+                XXX.text = "答錯 <color=#FF4444FF>" + Mathf.CeilToInt(Mathf.Lerp(0f, Scoreboard.Wrong_Answer, TimeandTime)) + "</color> 題";
             }
             XXX.text = "答錯 <color=#FF4444FF>" + Scoreboard.Wrong_Answer + "</color> 題";
         }
@@ -105,7 +105,7 @@ public class isSettlement : MonoBehaviour
         {
             GoldTime += 4f * Time.deltaTime;
             yield return new WaitForSeconds(0.02f);
-            Gold.text = "金幣 " + Mathf.CeilToInt(Mathf.Lerp(0f, (float)OverGold, GoldTime)) + " 枚";
+            Gold.text = "金幣 " + Mathf.CeilToInt(Mathf.Lerp(0f, OverGold, GoldTime)) + " 枚";
         }
         Gold.text = "金幣 " + OverGold + " 枚";
         yield return new WaitForSeconds(0.3f);
@@ -203,7 +203,7 @@ public class isSettlement : MonoBehaviour
         {
             GoldTime += 4f * Time.deltaTime;
             yield return new WaitForSeconds(0.02f);
-            Gold.text = "金幣 " + Mathf.CeilToInt(Mathf.Lerp(0f, (float)OverGold, GoldTime)) + " 枚";
+            Gold.text = "金幣 " + Mathf.CeilToInt(Mathf.Lerp(0f, OverGold, GoldTime)) + " 枚";
         }
         Gold.text = "金幣 " + OverGold + " 枚 (2倍)";
         yield return new WaitForSeconds(0.3f);

@@ -18,7 +18,7 @@ public class isSkill_Selection : MonoBehaviour
             // Number is 1-based; any other value hides all four.
             Skill_Option[x].gameObject.SetActive(Number - 1 == x);
             // Silence at or below zero passes true to every button.
-            Skill_Option[x].isSilence(BattelControl.m_Player.Silence <= 0 ? true : false);
+            Skill_Option[x].isSilence(BattelControl.m_Player.Silence <= 0);
         }
     }
 

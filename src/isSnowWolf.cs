@@ -85,7 +85,7 @@ public class isSnowWolf : MonoBehaviour {
         if (SkillOrder >= SkillTable.Length) { SkillOrder = 0; }
 
         //BOSS預告替換
-        BattelControl.m_NextAttack.interactable = SkillTable[SkillOrder] == 0 ? false : true;
+        BattelControl.m_NextAttack.interactable = SkillTable[SkillOrder] != 0;
     }
 
     //------------------------------------- 一般攻擊

@@ -23,11 +23,11 @@ public class isStar : MonoBehaviour
         NotQualified.gameObject.SetActive(false);
         for (int x = 0; x < 3; x++)
         {
-            StarBtn[x].interactable = x < PlayerPrefs.GetInt("Star")? true:false;
+            StarBtn[x].interactable = x < PlayerPrefs.GetInt("Star");
         }
 
-        BossBtn_SE.gameObject.SetActive(PlayerPrefs.GetInt("Star")>=3?true:false);
-        BossHP_Cavnas.gameObject.SetActive(PlayerPrefs.GetInt("Star")>=3?true:false);
+        BossBtn_SE.gameObject.SetActive(PlayerPrefs.GetInt("Star")>=3);
+        BossHP_Cavnas.gameObject.SetActive(PlayerPrefs.GetInt("Star")>=3);
         BossHP_Lave.text = PlayerPrefs.GetInt("BossHP")+"%";
         // "BossHP" is stored as a whole percent, 0..100, and divided for fillAmount.
         BossHP_Img.fillAmount = PlayerPrefs.GetInt("BossHP") / 100f;

@@ -51,7 +51,7 @@ public class isSuccess_Page : MonoBehaviour
 			Achievement[x-1].Re_News();
 			MusicControl.SEPlay("Hearthstone");
 			print("升級!!");
-			GameObject SE = Instantiate(Up_SE) as GameObject;
+			GameObject SE = Instantiate(Up_SE);
 			SE.transform.SetParent(Achievement[x-1].Upgrade_Btn.transform);
 			SE.transform.localPosition = Vector3.zero;
 			SE.transform.localScale = Vector3.one;

@@ -41,7 +41,7 @@ public class isWater : MonoBehaviour
         isNull.gameObject.SetActive(true);
         for (int x = 0; x < the_Water.Length; x++)
         {
-            bool Exist = PlayerPrefs.GetInt("Prop_" + (4 + x)) >= 1 ? true : false;
+            bool Exist = PlayerPrefs.GetInt("Prop_" + (4 + x)) >= 1;
             // Slot 3, the mana potion, is always hidden in battle and never counts as stock.
             if (x == 3)
             {

@@ -30,7 +30,7 @@ public class test2 : MonoBehaviour
             // Progress grows by TimeS * the 0.05 s wait per step, whatever the frame rate.
             TimeandTime += TimeS * 0.05f;
             yield return new WaitForSeconds(0.05f);
-            TT.text = "" + Mathf.CeilToInt(Mathf.Lerp(0f, (float)OverS, TimeandTime));
+            TT.text = "" + Mathf.CeilToInt(Mathf.Lerp(0f, OverS, TimeandTime));
         }
         TT.text = "" + OverS;
     }
