@@ -256,8 +256,7 @@ public class _07_BattelControl : MonoBehaviour
         }
         GameControl.Transitions_B(true);//Lightly
         m_Player.Fight_Pos(Random.Range(0, 3));
-        Sprite SP = Resources.Load<Sprite>("Image/Speed/Player" + m_Player.isFight_Hero.Number_Player + "_Speed");
-        SpeedBar_Player.GetComponent<Image>().sprite = SP;//頭框轉換
+        SpeedBar_Player.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/Speed/Player" + m_Player.isFight_Hero.Number_Player + "_Speed");//頭框轉換
         PlayerName.text = m_Player.isFight_Hero.Name_Player;//玩家名字
         LeanTween.moveLocalX(m_Player.gameObject, -2.5f, 0.3f);
         yield return new WaitForSeconds(0.35f);
@@ -496,8 +495,7 @@ public class _07_BattelControl : MonoBehaviour
         m_Player.Change_Pos(x);
         yield return new WaitForSeconds(1.5f);
         //轉換角色
-        Sprite SP = Resources.Load<Sprite>("Image/Speed/Player" + m_Player.isFight_Hero.Number_Player + "_Speed");
-        SpeedBar_Player.GetComponent<Image>().sprite = SP;//頭框轉換
+        SpeedBar_Player.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/Speed/Player" + m_Player.isFight_Hero.Number_Player + "_Speed");//頭框轉換
         PlayerName.text = m_Player.isFight_Hero.Name_Player;
         Wait_Text.gameObject.SetActive(true);
         yield return new WaitForSeconds(1f);

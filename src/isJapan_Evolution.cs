@@ -16,11 +16,8 @@ public class isJapan_Evolution : MonoBehaviour {
 
         print("編號" + pass);
 
-        Sprite H1 = Resources.Load<Sprite>("Image/H/" + (pass + 1));
-        Sprite K1 = Resources.Load<Sprite>("Image/K/" + (pass + 1));
-
-        H_img.sprite = H1;
-        K_img.sprite = K1;
+        H_img.sprite = Resources.Load<Sprite>("Image/H/" + (pass + 1));
+        K_img.sprite = Resources.Load<Sprite>("Image/K/" + (pass + 1));
 
         // The blank space between the arrows leaves room for the H_img and K_img pictures.
         Hiragana.text = x + " →      → " + "<color=#FF3636FF>" + xx + "</color>";

@@ -32,7 +32,6 @@ public class isMonsterDistribution : MonoBehaviour
         }
 
         // If no monster matches, Add_Number is empty and the index lookup throws.
-        int Number = Add_Number[Random.Range(0, Add_Number.Count)];
-        return Number;
+        return Add_Number[Random.Range(0, Add_Number.Count)];
     }
 }

@@ -11,15 +11,13 @@ public class isSkill_Character : MonoBehaviour
     {
         transform.localPosition = Vector3.zero;
         // Sprites load from Resources by number, e.g. x = 3 loads "Image/Character/Character3".
-        Sprite isCharacter = Resources.Load<Sprite>("Image/Character/Character" + x);
-        SkillCharacter_img.sprite = isCharacter;
+        SkillCharacter_img.sprite = Resources.Load<Sprite>("Image/Character/Character" + x);
     }
     //電腦換人像
     public void BOSS_img_Change(int x)
     {
         // Boss portraits sit 20 units to the right of the player's.
         transform.localPosition = new Vector3(20f, 0, 0);
-        Sprite isCharacter = Resources.Load<Sprite>("Image/Character/Boss" + x);
-        SkillCharacter_img.sprite = isCharacter;
+        SkillCharacter_img.sprite = Resources.Load<Sprite>("Image/Character/Boss" + x);
     }
 }

@@ -168,8 +168,7 @@ public class isSnowWolf : MonoBehaviour {
                 BattelControl.m_Player.ForceChange_Pos(NextPlayer);
                 // Reads Number_Player after the forced change, so the speed-bar sprite and the
                 // name match the incoming hero.
-                Sprite SP = Resources.Load<Sprite>("Image/Speed/Player" + BattelControl.m_Player.isFight_Hero.Number_Player + "_Speed");
-                BattelControl.SpeedBar_Player.GetComponent<Image>().sprite = SP;
+                BattelControl.SpeedBar_Player.GetComponent<Image>().sprite = Resources.Load<Sprite>("Image/Speed/Player" + BattelControl.m_Player.isFight_Hero.Number_Player + "_Speed");
                 BattelControl.PlayerName.text = BattelControl.m_Player.isFight_Hero.Name_Player;
                 You.Silence = 1;
                 You.BuffRe();

@@ -28,17 +28,14 @@ public class isValue_Computer : MonoBehaviour
 	public int isPlayerATK(int Player_Number, int ATK, int AGI, int LUK)
 	{
 		int Player_ATK = 0;
-		int Player_ATK2 = 0;
 
 		switch (Player_Number)
 		{
-			case 1: Player_ATK2 = Mathf.CeilToInt(ATK * 2.2f + LUK * 1.8f + AGI); break;
-			case 2: Player_ATK2 = Mathf.CeilToInt(ATK * 2f + LUK * 1.6f + AGI * 0.9f); break;
-			case 3: Player_ATK2 = Mathf.CeilToInt(ATK * 1.7f + LUK * 1.4f + AGI * 1.6f); break;
-			case 4: Player_ATK2 = Mathf.CeilToInt(ATK * 1.7f + LUK * 1.3f + AGI * 1.6f); break;
+			case 1: Player_ATK = Mathf.CeilToInt(ATK * 2.2f + LUK * 1.8f + AGI); break;
+			case 2: Player_ATK = Mathf.CeilToInt(ATK * 2f + LUK * 1.6f + AGI * 0.9f); break;
+			case 3: Player_ATK = Mathf.CeilToInt(ATK * 1.7f + LUK * 1.4f + AGI * 1.6f); break;
+			case 4: Player_ATK = Mathf.CeilToInt(ATK * 1.7f + LUK * 1.3f + AGI * 1.6f); break;
 		}
-		// Player_ATK2 is already a whole number, so this second rounding leaves it unchanged.
-		Player_ATK = Mathf.CeilToInt(Player_ATK2);
 
 		return Player_ATK;
 	}

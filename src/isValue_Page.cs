@@ -105,15 +105,13 @@ public class isValue_Page : MonoBehaviour {
 	void ReCharacter_Sprite()
 	{
 		//大圖
-		Sprite imgg = Resources.Load<Sprite>("Image/Character/Character" + Player_Number);	//將Unity內建最高位素材庫(Resources)裡的吃進來
-		Character_img.sprite = imgg;	//拿到的圖塞進image主人的sprite
+		Character_img.sprite = Resources.Load<Sprite>("Image/Character/Character" + Player_Number);	//將Unity內建最高位素材庫(Resources)裡的吃進來，拿到的圖塞進image主人的sprite
 
 		//技能
 		for (int i = 0; i < 4; i++)
 		{
 			// Skill images are numbered hero*10 + slot, so hero 2 loads Skill20 to Skill23.
-			Sprite gg = Resources.Load<Sprite>("Image/Skill/Skill" + ((Player_Number * 10) + i));
-			Skill_img[i].sprite = gg;
+			Skill_img[i].sprite = Resources.Load<Sprite>("Image/Skill/Skill" + ((Player_Number * 10) + i));
 		}
 		//介紹
 		int x = ((Player_Number - 1) * 6) + Language_Type;
