@@ -297,8 +297,8 @@ public class _07_BattelControl : MonoBehaviour
             }
             // Maps turn value 0..500 onto bar x -140..140, which is 0.56 units per point. For
             // example, 250 gives x = 0.
-            float PosX = -140 + Player_Turn / 500 * 280;
-            SpeedBar_Player.transform.localPosition = new Vector3(PosX, 7.5f, 0);
+            float Player_PosX = -140 + Player_Turn / 500 * 280;
+            SpeedBar_Player.transform.localPosition = new Vector3(Player_PosX, 7.5f, 0);
             //怪物行進
             if (m_Monster.Afterimage > 0)
             {
@@ -312,8 +312,8 @@ public class _07_BattelControl : MonoBehaviour
             {
                 Monster_Turn += M_Speed * Time.deltaTime;
             }
-            float PosY = -140 + Monster_Turn / 500 * 280;
-            SpeedBar_Monster.transform.localPosition = new Vector3(PosY, 7.5f, 0);
+            float Monster_PosX = -140 + Monster_Turn / 500 * 280;
+            SpeedBar_Monster.transform.localPosition = new Vector3(Monster_PosX, 7.5f, 0);
             //當任一人抵達終點
             if (Player_Turn >= 500)
             {
@@ -979,18 +979,18 @@ public class _07_BattelControl : MonoBehaviour
                 {
                     // The remaining boss HP percent is stored for the next attempt, clamped to
                     // 50..100. For example, 72.3% is rounded up to 73, and 30% is stored as 50.
-                    int NMaxHP = Mathf.CeilToInt((m_Monster.HP / m_Monster.MaxHP) * 100);
-                    if (NMaxHP >= 100)
+                    int HP_Percent = Mathf.CeilToInt((m_Monster.HP / m_Monster.MaxHP) * 100);
+                    if (HP_Percent >= 100)
                     {
                         PlayerPrefs.SetInt("BossHP", 100);
                     }
-                    else if (NMaxHP <= 50)
+                    else if (HP_Percent <= 50)
                     {
                         PlayerPrefs.SetInt("BossHP", 50);
                     }
                     else
                     {
-                        PlayerPrefs.SetInt("BossHP", NMaxHP);
+                        PlayerPrefs.SetInt("BossHP", HP_Percent);
                     }
                 }
                 else

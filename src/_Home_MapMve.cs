@@ -28,7 +28,7 @@ public class _Home_MapMve : MonoBehaviour
     Color OpenColor = new Color(1, 1, 1, 1);
 
     // 透明
-    Color ColosColor = new Color(1, 1, 1, 0);
+    Color CloseColor = new Color(1, 1, 1, 0);
 
     [Header("【難易度】")]
     public GameObject Diff_Obj;
@@ -165,7 +165,7 @@ public class _Home_MapMve : MonoBehaviour
             }
             else
             {
-                LeanTween.color(m_Man[i].gameObject, ColosColor, 1.0f);
+                LeanTween.color(m_Man[i].gameObject, CloseColor, 1.0f);
             }
         }
     }

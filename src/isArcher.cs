@@ -44,7 +44,7 @@ public class isArcher : MonoBehaviour {
 		case(0):
 			print("弓箭手 - 普通攻擊!!");
 			Me.Anim.Play("Atk",0,0);
-			StartCoroutine(W_Atk());
+			StartCoroutine(A_Atk());
 		break;
 		case(1):
 			print("弓箭手 - 野性奔馳!!");
@@ -59,12 +59,12 @@ public class isArcher : MonoBehaviour {
 		case(3):
 			print("弓箭手 - 銳利箭雨!!");
 			Me.Anim.Play("Skill2",0,0);
-			StartCoroutine(W_Flare());
+			StartCoroutine(A_ArrowRain());
 		break;
 		}
 	}
 
-	IEnumerator W_Atk(){
+	IEnumerator A_Atk(){
 		int Your_Hp = You.HP;
 		// Random.Range(0, 100) returns 0 to 99, and the test uses <=, so a Cri_P of 0 still crits
 		// on a roll of 0.
@@ -165,12 +165,12 @@ public class isArcher : MonoBehaviour {
 			Over_Trun (1.3f);
 		}
 	}
-	IEnumerator W_Flare(){
+	IEnumerator A_ArrowRain(){
 		int Your_Hp = You.HP;
 		// Volleys add 1 to 3 extra; e.g. Agi 20 gives min(1 + 1, 3) = 2, so 5 arrows.
-		int A_Speed = Mathf.Min(1 + Mathf.CeilToInt(Me.Agi / 18),3);
+		int Arrow_Add = Mathf.Min(1 + Mathf.CeilToInt(Me.Agi / 18),3);
 		// More volleys shorten the gap: 0.25 s down to 0.15 s.
-		float A_Speed2 = 0.30f - A_Speed * 0.05f;
+		float Arrow_Wait = 0.30f - Arrow_Add * 0.05f;
 		// Bonus grows with the enemy's missing HP, taken before the volley; at half HP it adds
 		// 0.35 to the rate.
 		float Add_Rain = (1f - Your_Hp / You.MaxHP) * 0.7f;
@@ -179,12 +179,12 @@ public class isArcher : MonoBehaviour {
 		ArrowRain.gameObject.SetActive (false);
 		yield return new WaitForSeconds(0.5f);
 		ArrowRain.gameObject.SetActive (true);
-		for (int x = 0; x < 3 + A_Speed; x++) {
+		for (int x = 0; x < 3 + Arrow_Add; x++) {
 			bool C = Random.Range (0, 100) <= Me.Cri_P;
 			You.Damage (null, NewAtk, C);
 			MusicControl.SEPlay ("Archer/Skill3_2");
 			GameControl.CameraShake.Play ("CameraShake",0,0);
-			yield return new WaitForSeconds (A_Speed2);
+			yield return new WaitForSeconds (Arrow_Wait);
 		}
 		yield return new WaitForSeconds(1f);
 		BattelControl.m_BattelNote.SaveDiary ("夏佐對敵人施展<color=#314FDFFF>銳利箭雨</color>，造成<color=#FF0000FF>" + (Your_Hp - You.HP) + "</color>傷害!");

@@ -119,14 +119,13 @@ public class isBag_Page : MonoBehaviour
                 // Random.Range with ints excludes the upper bound: gold is 299..999.
                 int NowMoney = Random.Range(299, 1000);
                 PlayerPrefs.SetInt("Gold", PlayerPrefs.GetInt("Gold") + NowMoney);
-                // Potion key 6..11 picks watername[Pro - 6], so Pro = 6 names the first entry.
-                int Pro = Random.Range(6, 12);
-                PlayerPrefs.SetInt("Prop_" + Pro, PlayerPrefs.GetInt("Prop_" + Pro) + 5);
-                // Material key 12..17 maps to propname[Oro - 12], five of each becoming ten per
-                // open.
-                int Oro = Random.Range(12, 18);
-                PlayerPrefs.SetInt("Prop_" + Oro, PlayerPrefs.GetInt("Prop_" + Oro) + 10);
-                m_BagOpen_Post.GetOpen(NowMoney, "獲得 5 瓶" + watername[Pro - 6], "獲得 10 個" + propname[Oro - 12]);
+                // Potion key 6..11 picks watername[Water_Number - 6], so key 6 names the first entry.
+                int Water_Number = Random.Range(6, 12);
+                PlayerPrefs.SetInt("Prop_" + Water_Number, PlayerPrefs.GetInt("Prop_" + Water_Number) + 5);
+                // Material key 12..17 maps to propname[Prop_Number - 12], ten of it per open.
+                int Prop_Number = Random.Range(12, 18);
+                PlayerPrefs.SetInt("Prop_" + Prop_Number, PlayerPrefs.GetInt("Prop_" + Prop_Number) + 10);
+                m_BagOpen_Post.GetOpen(NowMoney, "獲得 5 瓶" + watername[Water_Number - 6], "獲得 10 個" + propname[Prop_Number - 12]);
                 m_BagOpen_Post.gameObject.SetActive(true);
                 break;
             //瑪娜藥水

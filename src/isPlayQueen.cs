@@ -38,23 +38,23 @@ public class isPlayQueen : MonoBehaviour {
 		switch(x){
 		case(0):
 			print("女王蜂 - 普通攻擊!!");
-			StartCoroutine(W_Atk());
+			StartCoroutine(Q_Atk());
 			break;
 		case(1):
 			print("女王蜂 - 蜂后禁衛軍!!");
-			StartCoroutine(W_Violent());
+			StartCoroutine(Q_Army());
 			break;
 		case(2):
 			print("女王蜂 - 莊嚴懲擊!!");
-			StartCoroutine(W_Slam());
+			StartCoroutine(Q_Solemn());
 			break;
 		case(3):
 			print("女王蜂 - 蜂王蜜!!");
-			StartCoroutine(W_Flare());
+			StartCoroutine(Q_Honey());
 			break;
 		}
 	}
-	IEnumerator W_Atk(){
+	IEnumerator Q_Atk(){
 		Me.Anim.Play("Atk",0,0);
 		int Your_Hp = You.HP;
 		bool Cri = Random.Range (0, 100) <= Me.Cri_P;
@@ -66,7 +66,7 @@ public class isPlayQueen : MonoBehaviour {
 		Player.Over_T ();
 		Over_Trun (1.5f);
 	}
-	IEnumerator W_Violent(){
+	IEnumerator Q_Army(){
 		int Your_Hp = You.HP;
 		Me.Anim.Play("Skill1",0,0);
 		BattelControl.Map_B (true);
@@ -90,7 +90,7 @@ public class isPlayQueen : MonoBehaviour {
 		Player.Over_T ();
 		Over_Trun (0.9f);
 	}
-	IEnumerator W_Slam(){
+	IEnumerator Q_Solemn(){
 		int Your_Hp = You.HP;
 		Me.Anim.Play("Skill2",0,0);
 		BattelControl.Map_B (true);
@@ -122,7 +122,7 @@ public class isPlayQueen : MonoBehaviour {
 		// The effect is turned off only after the turn has been handed back.
 		Skill_Solemn.gameObject.SetActive (false);
 	}
-	IEnumerator W_Flare(){
+	IEnumerator Q_Honey(){
 		Me.Anim.Play("Cure",0,0);
 		BattelControl.Map_B (true);
 		SkillHappy.gameObject.SetActive (false);
@@ -143,9 +143,9 @@ public class isPlayQueen : MonoBehaviour {
 			SkillHappy.gameObject.SetActive (true);
 		}
 		// Logged total is 8 times Poison_Damege, matching the eight heals.
-		int CC = Mathf.CeilToInt (Player.Poison_Damege * 8f);
+		int Cure = Mathf.CeilToInt (Player.Poison_Damege * 8f);
 		yield return new WaitForSeconds(1.3f);
-		BattelControl.m_BattelNote.SaveDiary("女王蜂施展<color=#314FDFFF>蜂王蜜</color>，恢復<color=#FF0000FF>" + CC + "</color>生命!");
+		BattelControl.m_BattelNote.SaveDiary("女王蜂施展<color=#314FDFFF>蜂王蜜</color>，恢復<color=#FF0000FF>" + Cure + "</color>生命!");
 		BattelControl.Map_B (false);
 		Player.Over_T ();
 		if (isBuff == 0) {

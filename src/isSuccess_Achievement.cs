@@ -47,8 +47,8 @@ public class isSuccess_Achievement : MonoBehaviour {
 	public void Consumption()
 	{
 		// The cost grows linearly: 40 at level 0, 55 at level 1, up to 175 at level 9.
-		int Number = 40 + PlayerPrefs.GetInt("Talent" + this.Number + "_Lv") * 15;	//升級消耗的金額， 每升一級需要探15題 ， 剛開始基礎是40 喔
-		Upgrade_Btn.interactable = PlayerPrefs.GetInt("Correct") >= Number;	//如果我身上的金幣大於升級金額就可以升級囉~
-		Upgrade_Money.text = "" + Number;	//把升級要的錢秀在升級按鈕上
+		int Cost = 40 + PlayerPrefs.GetInt("Talent" + Number + "_Lv") * 15;	//升級消耗的金額， 每升一級需要探15題 ， 剛開始基礎是40 喔
+		Upgrade_Btn.interactable = PlayerPrefs.GetInt("Correct") >= Cost;	//如果我身上的金幣大於升級金額就可以升級囉~
+		Upgrade_Money.text = "" + Cost;	//把升級要的錢秀在升級按鈕上
 	}
 }

@@ -35,17 +35,17 @@ public class isSuccess_Page : MonoBehaviour
 	}
 
 	/// <summary>
-	/// x is a talent number from 1 to 10 is wrong; it runs from 1 to 8. This method does not check
-	/// funds itself; it depends on the button being disabled when the player cannot pay.
+	/// x is a talent number from 1 to 8. This method does not check funds itself; it depends on the
+	/// button being disabled when the player cannot pay.
 	/// </summary>
 	public void isUpgrade(int x)
 	{
 		string Lv = "Talent"+x+"_Lv";
 		// This must stay the same as the formula in Consumption.
-		int Number = 40 + PlayerPrefs.GetInt(Lv) * 15;
+		int Cost = 40 + PlayerPrefs.GetInt(Lv) * 15;
 		if(PlayerPrefs.GetInt(Lv) < 10)
 		{
-			PlayerPrefs.SetInt("Correct" , PlayerPrefs.GetInt("Correct") - Number);		//-錢
+			PlayerPrefs.SetInt("Correct" , PlayerPrefs.GetInt("Correct") - Cost);		//-錢
 			PlayerPrefs.SetInt(Lv , PlayerPrefs.GetInt(Lv) + 1);			//+等級
 
 			Achievement[x-1].Re_News();

@@ -62,13 +62,13 @@ public class isYukihime : MonoBehaviour {
             case 3:
                 print("雪姬 - 冰錐術!!");
                 Me.Anim.Play("Skill2", 0, 0);
-                StartCoroutine(Wind_Atk2());
+                StartCoroutine(IceCone_Atk());
                 break;
 
             case 4:
                 print("雪姬 - 雪女魅惑!!");
                 Me.Anim.Play("Skill3", 0, 0);
-                StartCoroutine(Wind_Atk3());
+                StartCoroutine(Heart_Atk());
                 break;
 
 
@@ -182,7 +182,7 @@ public class isYukihime : MonoBehaviour {
 
     //------------------------------------- 冰錐術
 
-    IEnumerator Wind_Atk2() {
+    IEnumerator IceCone_Atk() {
 
         BattelControl.Map_B(true);
         IceCone.gameObject.SetActive(false);
@@ -242,7 +242,7 @@ public class isYukihime : MonoBehaviour {
 
     //------------------------------------- 雪女魅惑
 
-    IEnumerator Wind_Atk3() {
+    IEnumerator Heart_Atk() {
 
         BattelControl.Map_B(true);
 
