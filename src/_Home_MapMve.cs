@@ -94,26 +94,24 @@ public class _Home_MapMve : MonoBehaviour
     // 顯示已選的難易度與開始按鈕
     void Diff_Show()
     {
+        switch (PlayerPrefs.GetInt("DifficultLV"))
         {
-            switch (PlayerPrefs.GetInt("DifficultLV"))
-            {
-                case 1:
-                    Diff_Text.text = "簡易模式";
-                    break;
+            case 1:
+                Diff_Text.text = "簡易模式";
+                break;
 
-                case 2:
-                    Diff_Text.text = "困難模式";
-                    break;
+            case 2:
+                Diff_Text.text = "困難模式";
+                break;
 
-                case 3:
-                    Diff_Text.text = "噩夢模式";
-                    break;
-            }
-
-
-            New_Ver.gameObject.SetActive(true);
-            Start_Btn.gameObject.SetActive(true);
+            case 3:
+                Diff_Text.text = "噩夢模式";
+                break;
         }
+
+
+        New_Ver.gameObject.SetActive(true);
+        Start_Btn.gameObject.SetActive(true);
     }
 
     // 開始進入遊戲按鈕

@@ -21,7 +21,6 @@ public class isArcher : MonoBehaviour {
 	public float isPercentage; //職業、技能倍率
 
 
-	public isArcher(){}
 	public void isReset(){
 		Me = this.gameObject.GetComponent<Player>();
 		Player = Me.Player_All;

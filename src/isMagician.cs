@@ -17,7 +17,6 @@ public class isMagician : MonoBehaviour {
 	private float InterimStr;//各個技能傷害先存起來
 	private int Job_Attack;//職業傷害
 	public float isPercentage; //職業、技能倍率
-	public isMagician(){}
 	public void isReset(){
 		Me = this.gameObject.GetComponent<Player>();
 		Player = Me.Player_All;

@@ -19,7 +19,6 @@ public class isPlayQueen : MonoBehaviour {
 	private int Job_Attack;//職業傷害
 	public float isPercentage; //職業、技能倍率
 
-	public isPlayQueen(){}
 	/// <summary>
 	/// isReset must run before N_Atk, since actions read the cached references and Job_Attack.
 	/// </summary>

@@ -19,7 +19,6 @@ public class isWarrior : MonoBehaviour {
 	private int Job_Attack;//職業傷害
 	public float isPercentage; //職業、技能倍率
 
-	public isWarrior(){}
 	public void isReset(){
 		Me = this.gameObject.GetComponent<Player>();
 		Player = Me.Player_All;
